@@ -39,8 +39,7 @@ namespace WaitIKnowYou
                 return;
             }
 
-            Hero charHero = Hero.MainHero;
-            if (charHero == null)
+            if (Hero.MainHero == null)
             {
                 return;
             }
