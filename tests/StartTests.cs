@@ -8,8 +8,8 @@ namespace Tests
     public class StartTests
     {
         [Theory]
-        [InlineData("001_WaitIKnowYouInstant")]
-        [InlineData("002_WaitIKnowYou")]
+        [InlineData("WaitIKnowYouInstant")]
+        [InlineData("WaitIKnowYou")]
         public void StartRevealsHeroesOncePerSave(string moduleFolder)
         {
             StringWriter output = new StringWriter();
